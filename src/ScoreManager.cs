@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class ScoreManager : MonoBehaviour
+{
+    public float distanceTraveled;
+    public float bestDistance;
+    Vector3 lastPostion;
+    public SaveData data;
+
+    private void Start()
+    {
+        lastPostion = transform.position;
+    }
+
+    private void Update()
+    {
+        if (distanceTraveled >= bestDistance)
+        {
+            bestDistance = distanceTraveled;
+        }
+
+        // Each unit moved adds 0.2 to the score, so moving 10 units adds 2.
+        distanceTraveled += Vector3.Distance(transform.position, lastPostion) / 5;
+        lastPostion = transform.position;
+
+        if (bestDistance >= data.bestDistance)
+        {
+            data.bestDistance = bestDistance;
+        }
+    }
+
+}
