@@ -34,8 +34,9 @@ public class LevelSystem : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The player is only looked up in Update, so here it is still null and playerLastPosition
-        // starts at the world origin.
+        // Looked up here as in Update, so the first frame counts only movement from where the
+        // horse stands.
+        player = GameObject.FindGameObjectWithTag("Player");
         if (player)
         {
             playerLastPosition = player.transform.position;

@@ -245,6 +245,8 @@ public class MenuManager : MonoBehaviour
 
     public void Restart()
     {
+        // Saved first, because loading the scene reloads the profile from the file.
+        data.Save();
         SceneManager.LoadScene(0); //menu
 
     }

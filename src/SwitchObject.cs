@@ -14,7 +14,7 @@ public class SwitchObject : MonoBehaviour
     
     public void ChangeRight() {
         
-        if (currentIndex <= maxIndex) {
+        if (currentIndex < maxIndex) {
             
             currentIndex++;
             SelectObject(currentIndex);
@@ -27,7 +27,7 @@ public class SwitchObject : MonoBehaviour
         // GetKey is true on every frame the key is held, so holding 8 or 7 moves one step per
         // frame.
         if (ControlFreak2.CF2Input.GetKey(KeyCode.Alpha8)) {
-            if (currentIndex <= maxIndex) {
+            if (currentIndex < maxIndex) {
                 
                 currentIndex++;
                 SelectObject(currentIndex);
