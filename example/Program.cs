@@ -29,7 +29,8 @@ public static class Program
         switch (words[0])
         {
             case "frames":
-                for (int i = 0; i < int.Parse(words[1]) && !EngineHost.quitRequested; i++) EngineHost.Step(1f / 60f);
+                int frames = int.Parse(words[1]);
+                for (int i = 0; i < frames && !EngineHost.quitRequested; i++) EngineHost.Step(1f / 60f);
                 break;
             case "click":
                 Click(words[1], words[2], words.Length > 3 ? words[3] : null);

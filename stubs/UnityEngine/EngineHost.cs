@@ -23,7 +23,7 @@ namespace UnityEngine
         /// <summary>Every object that is not destroyed, in creation order.</summary>
         public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }
 
-        /// <summary>Destroys everything and sets time, input and random state back to their start.</summary>
+        /// <summary>Destroys everything and sets time and input back to their start.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) DestroyNow(go);
