@@ -70,10 +70,9 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             float best = maxDistance;
             bool hit = false;
-            foreach (GameObject go in EngineHost.objects)
+            foreach (Collider c in EngineHost.ActiveColliders())
             {
-                Collider c = go.GetComponent<Collider>();
-                if (!c || !c.isActiveAndEnabled || (layerMask & (1 << go.layer)) == 0) continue;
+                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float t = c.Enter(ray);
                 if (t >= 0f && t <= best)
                 {

@@ -85,12 +85,7 @@ namespace UnityEngine
         /// <summary>Colliders that start to overlap, one of them a trigger, tell both objects.</summary>
         static void Triggers()
         {
-            var active = new List<Collider>();
-            foreach (GameObject go in objects)
-            {
-                Collider c = go.GetComponent<Collider>();
-                if (c && c.isActiveAndEnabled) active.Add(c);
-            }
+            List<Collider> active = ActiveColliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < active.Count; i++)
             {
@@ -107,6 +102,17 @@ namespace UnityEngine
                 }
             }
             touching = now;
+        }
+
+        internal static List<Collider> ActiveColliders()
+        {
+            var active = new List<Collider>();
+            foreach (GameObject go in objects)
+            {
+                Collider c = go.GetComponent<Collider>();
+                if (c && c.isActiveAndEnabled) active.Add(c);
+            }
+            return active;
         }
 
         static void SendAll(GameObject go, string message, Collider other)
