@@ -290,6 +290,7 @@ public class GameTests : IDisposable
         Assert.True(Active("ShowHorse2"));
 
         for (int i = 0; i < 5; i++) Run("click Showcase ChangeRight");
+        Run("hold Alpha8", "frames 1", "release Alpha8");
         Assert.True(Active("ShowHorse5") && Active("Horse5Buttons"));
     }
 
