@@ -35,7 +35,7 @@ public class MoveToMouse : MonoBehaviour
         float xPosition = Input.mousePosition.x;
         Vector3 position = new Vector3(xPosition, Input.mousePosition.y, 1);
         Vector3 localPosition = Camera.main.ScreenToWorldPoint(position);
-        transform.position = gameObject.transform.position;
+        transform.position = localPosition;
     }
     // Update is called once per frame
     void Update()
