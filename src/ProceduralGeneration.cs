@@ -13,7 +13,7 @@ public class ProceduralGeneration : MonoBehaviour {
     public Transform endPoint;
     public bool isCreated;
     public GameObject[] mapObjects;
-    [Header("Rondomize")]
+    [Header("Randomize")]
     public int generateNum;
 
     [Header("Generate Obstacles")]

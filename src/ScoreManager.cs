@@ -4,12 +4,12 @@ public class ScoreManager : MonoBehaviour
 {
     public float distanceTraveled;
     public float bestDistance;
-    Vector3 lastPostion;
+    Vector3 lastPosition;
     public SaveData data;
 
     private void Start()
     {
-        lastPostion = transform.position;
+        lastPosition = transform.position;
     }
 
     private void Update()
@@ -20,8 +20,8 @@ public class ScoreManager : MonoBehaviour
         }
 
         // Each unit moved adds 0.2 to the score, so moving 10 units adds 2.
-        distanceTraveled += Vector3.Distance(transform.position, lastPostion) / 5;
-        lastPostion = transform.position;
+        distanceTraveled += Vector3.Distance(transform.position, lastPosition) / 5;
+        lastPosition = transform.position;
 
         if (bestDistance >= data.bestDistance)
         {

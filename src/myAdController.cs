@@ -49,9 +49,9 @@ public class myAdController : MonoBehaviour
             // references.
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject actvity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    actvity.Call("ShowAD");
+                    activity.Call("ShowAD");
                 }
             }
         }
@@ -64,9 +64,9 @@ public class myAdController : MonoBehaviour
         {
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject actvity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    actvity.Call("ShowChangeSceneAD");
+                    activity.Call("ShowChangeSceneAD");
                 }
             }
         }
@@ -84,9 +84,9 @@ public class myAdController : MonoBehaviour
         {
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject actvity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    actvity.Call("exit");
+                    activity.Call("exit");
                 }
             }
         }
