@@ -22,7 +22,7 @@ public class SwitchObject : MonoBehaviour
 
     }
 
-    void ChangeWeaponSwipe() {
+    void ChangeWithKeys() {
         
         // GetKey is true on every frame the key is held, so holding 8 or 7 moves one step per
         // frame.
@@ -72,6 +72,6 @@ public class SwitchObject : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ChangeWeaponSwipe();
+        ChangeWithKeys();
     }
 }
