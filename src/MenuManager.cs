@@ -276,7 +276,7 @@ public class MenuManager : MonoBehaviour
     {
         if (data.Ads == "ShowAds")
         {
-            purchaseReplayButton.SetActive(false); ;
+            purchaseReplayButton.SetActive(false);
             gameOverCountDown.enabled = true;
         }
         else if (data.Ads == "NoAds")

@@ -32,10 +32,8 @@ public class MoveToMouse : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        float xPosition = Input.mousePosition.x;
-        Vector3 position = new Vector3(xPosition, Input.mousePosition.y, 1);
-        Vector3 localPosition = Camera.main.ScreenToWorldPoint(position);
-        transform.position = localPosition;
+        Vector3 position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1);
+        transform.position = Camera.main.ScreenToWorldPoint(position);
     }
     // Update is called once per frame
     void Update()

@@ -12,7 +12,6 @@ public class MusicLoop : MonoBehaviour
     public AudioSource audioSource1;
     public AudioSource audioSource2;
     public AudioSource audioSource3;
-    float currentTime;
 
     public int randomClip;
 
